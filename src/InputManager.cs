@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class InputManager : MonoBehaviour
+{
+    /// <summary>
+    /// Shared static fire flag.
+    /// </summary>
+    public static bool fire = false;
+
+    public InputManager()
+    {
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+    }
+}
