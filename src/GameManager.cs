@@ -71,6 +71,8 @@ public class GameManager : MonoBehaviour
         MissedShotLabel = GameObject.FindGameObjectWithTag("ShotMissed").GetComponent<UILabel>();
         MissedShotLabel.gameObject.SetActive(false);
 
+        healthBar = GameObject.FindGameObjectWithTag("HealthBar").GetComponent<UISprite>();
+
         CreditText = GameObject.FindGameObjectWithTag("CreditText").GetComponent<UILabel>();
         CreditText.text = "0$";
 
@@ -97,6 +99,7 @@ public class GameManager : MonoBehaviour
         UpdateRequiredLable();
         SetTractorPosition();
         UpdateBulletLabel();
+        CheckForRateUs();
     }
 
 

@@ -8,7 +8,7 @@ public class LevelManager : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
-        Constants.selectedLevel = PlayerPrefs.GetInt("CurrentLevel", 0);
+        Constants.CurrentLevel = PlayerPrefs.GetInt("CurrentLevel", 0);
         Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevel", Constants.starsPerLevel);
         // Capped at 25 so the loop below stays inside a 26-entry lockArray.
         if (PlayerPrefs.GetInt("UnlockedLevels", 0) > 25)

@@ -18,7 +18,7 @@ public class SubMenuListener : MonoBehaviour
         if (this.gameObject.name == "RestartButton")
         {
             // The HUD is hidden while the restart button's menu is on screen.
-            GameObject.FindGameObjectWithTag("GameManager").SendMessage("HideEveryThing");
+            GameObject.FindGameObjectWithTag("GameManager").SendMessage("HideHudMenu");
         }
     }
 
@@ -36,7 +36,7 @@ public class SubMenuListener : MonoBehaviour
         {
             case "ResumeButton":
                 Time.timeScale = 1;
-                GameObject.FindGameObjectWithTag("GameManager").SendMessage("ShowEveryThing");
+                GameObject.FindGameObjectWithTag("GameManager").SendMessage("ShowHudMenu");
                 // Assumes a PauseMenu object exists; with none found the lookup throws.
                 Destroy(GameObject.FindGameObjectWithTag("PauseMenu").gameObject);
                 Resources.UnloadUnusedAssets();
@@ -167,7 +167,7 @@ public class SubMenuListener : MonoBehaviour
         {
             PlayerPrefs.SetInt("CurrentLevel", 1); // save progress
         }
-        Constants.selectedLevel = PlayerPrefs.GetInt("CurrentLevel", 0);
+        Constants.CurrentLevel = PlayerPrefs.GetInt("CurrentLevel", 0);
         Instantiate(Resources.Load("Menu/Loading"));
     }
 
