@@ -5,12 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ConditionalHideAttribute : PropertyAttribute
 {
-    public string ConditionalSourceField;
-    public bool HideInInspector;
-
     public ConditionalHideAttribute(string conditionalSourceField, bool hideInInspector)
     {
-        ConditionalSourceField = conditionalSourceField;
-        HideInInspector = hideInInspector;
     }
 }
