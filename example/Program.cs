@@ -39,7 +39,8 @@ static class Program
         switch (words[0])
         {
             case "scene":
-                Engine.LoadScene(int.Parse(words[1]));
+                Constants.scenetoload = int.Parse(words[1]);
+                Engine.LoadScene(Constants.scenetoload);
                 break;
             case "wait":
                 Engine.Run(Number(words[1]));

@@ -92,11 +92,13 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("click NextButton")]
-    [InlineData("call LevelClearMenu NextButton")]
-    public void TheNextButtonLoadsTheNextLevel(string next)
+    [InlineData("click NextButton", false)]
+    [InlineData("call LevelClearMenu NextButton", true)]
+    public void TheNextButtonLoadsTheNextLevel(string next, bool backFromTheMenu)
     {
-        string output = Host.Run(Host.Level + Host.Hits(10, 10) + "wait 1\n" + next + "\nwait 0.1\nshow\nprefs\n");
+        string win = Host.Hits(10, 10) + "wait 1\n";
+        string detour = backFromTheMenu ? win + "click MenuButton\nwait 0.1\nscene 1\nwait 0.1\n" : "";
+        string output = Host.Run(Host.Level + detour + win + next + "\nwait 0.1\nshow\nprefs\n");
         string hud = Host.Block(output, "show");
         Assert.Contains("CurrentLevelText: Level 2", hud);
         Assert.Contains("TargetRequiredLabel: 22", hud);
