@@ -17,7 +17,7 @@ static class World
     {
         Engine.RegisterScene(0, MenuScene);
         Engine.RegisterScene(1, LevelScene);
-        for (int n = 1; n <= 25; n++)
+        for (int n = 1; n <= 26; n++)
         {
             int level = n;
             Engine.RegisterPrefab("Levels/Level1" + level, () => LevelPrefab(level));

@@ -12,21 +12,21 @@ public static class Constants
 
     public static int[] TargetScorePerLevel =
     {
-        20, 22, 24, 26, 28, 33, 36, 39, 42, 45, 48, 52, 56, 60, 64, 65, 70, 72, 75, 78, 84, 88, 90, 92, 96
+        20, 22, 24, 26, 28, 33, 36, 39, 42, 45, 48, 52, 56, 60, 64, 65, 70, 72, 75, 78, 84, 88, 90, 92, 96, 100
     };
 
     public static int[] bulletsPerLevel =
     {
-        5, 5, 5, 5, 5, 6, 6, 6, 6, 6, 8, 8, 8, 8, 8, 10, 10, 10, 10, 10, 12, 12, 12, 12, 12
+        5, 5, 5, 5, 5, 6, 6, 6, 6, 6, 8, 8, 8, 8, 8, 10, 10, 10, 10, 10, 12, 12, 12, 12, 12, 12
     };
 
     // Seconds allowed for each level.
     public static int[] timePerLevel =
     {
-        60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 75, 75, 75, 75, 75, 90, 90, 90, 90, 90, 100, 100, 100, 100, 100
+        60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 75, 75, 75, 75, 75, 90, 90, 90, 90, 90, 100, 100, 100, 100, 100, 100
     };
 
-    // One more entry than there are levels; the level selection reads index 25.
+    // One entry per saved level 0 to 25; the level selection reads index 25.
     public static int[] starsPerLevel = new int[26];
 
     public static bool isParkingComplete;

@@ -226,7 +226,7 @@ public class JobTests
     [Fact]
     public void TheTimeManagerLetsTheArcherTurnToTheCamera()
     {
-        string output = Host.Run("pref CurrentLevel 21\nwait 0.1\ngui Drop\n" + Host.Shot + "show DefaultAvatar\n");
+        string output = Host.Run("pref CurrentLevel 21\nwait 0.1\n" + Host.Shot + "show DefaultAvatar\n");
         Assert.Contains("angles (0.00, 0.00, 0.00)", Host.Block(output, "show DefaultAvatar"));
     }
 }

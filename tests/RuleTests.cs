@@ -103,6 +103,17 @@ public class RuleTests
         Assert.Contains("UnlockedLevels = 25", Host.Block(output, "prefs"));
     }
 
+    [Fact]
+    public void TheTwentyFifthLevelLeadsToTheTwentySixth()
+    {
+        string output = Host.Run(Host.GoToLevel(25) + Host.Hits(Enumerable.Repeat(10, 10).ToArray()) + "wait 1\nclick NextButton\nwait 0.1\nshow\n", 0);
+        string hud = Host.Block(output, "show");
+        Assert.Contains("CurrentLevelText: Level 26", hud);
+        Assert.Contains("TargetRequiredLabel: 100", hud);
+        Assert.Contains("BulletLeftLabel: 12", hud);
+        Assert.DoesNotContain("error:", output);
+    }
+
     [Theory]
     [InlineData(new[] { 10, 10, 10, 10, 10 }, true)]
     [InlineData(new[] { 10, 10, 9, 10, 10, 10, 10 }, false)]

@@ -1,5 +1,6 @@
 // Stand-in for the Motion Controller framework's actor, combat, life-core and inventory types,
-// written from what the game's bow motion and demo buttons call. The ground is y = 0.
+// written from what the game's bow motion and demo buttons call. There is no terrain and no falling,
+// so an actor stands on the ground wherever its scene places it.
 using System.Collections.Generic;
 using UnityEngine;
 using com.ootii.Actors.AnimationControllers;
@@ -21,7 +22,7 @@ namespace com.ootii.Actors
 
         public bool IsGrounded
         {
-            get { return _Transform.position.y <= 0f; }
+            get { return true; }
         }
 
         void Awake()
