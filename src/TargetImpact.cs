@@ -74,7 +74,7 @@ public class TargetImpact : MonoBehaviour
         {
             // Errors are swallowed so cleanup still reaches the arrow camera when the child lookup
             // fails.
-            Destroy(arrow.gameObject.GetComponentInChildren<Transform>().gameObject);
+            Destroy(arrow.transform.GetChild(0).gameObject);
         }
         catch { }
         Destroy(GameObject.FindGameObjectWithTag("ArrowCam"));

@@ -6,7 +6,7 @@ public class JobTests
     [Fact]
     public void StartingALevelFillsTheHud()
     {
-        string output = Host.Run("pref RateUsStatus 1\nwait 0.5\nshow\nwait 3\nshow CurrentLevelLAbel\n");
+        string output = Host.Run("pref RateUsStatus 1\nwait 0.5\nshow\nwait 3\nshow CurrentLevelLAbel\ncall GameManager UpdateHealthBar\n");
         Assert.Contains("ads: load all ads", output);
         string hud = Host.Block(output, "show");
         foreach (string line in new[] { "BulletLeftLabel: 5", "TargetLeftLabel: 0", "TargetRequiredLabel: 20", "CreditText: 0$", "CurrentLevelText: Level 1" })
@@ -14,6 +14,7 @@ public class JobTests
             Assert.Contains(line, hud);
         }
         Assert.Contains("error: no object CurrentLevelLAbel", output);
+        Assert.DoesNotContain("error", Host.Block(output, "call GameManager UpdateHealthBar"));
     }
 
     [Fact]
@@ -27,7 +28,7 @@ public class JobTests
     [Fact]
     public void HittingARingScoresItAndSticksTheArrow()
     {
-        string output = Host.Run(Host.Level + Host.Hits(7) + "show\nshow Arrow\nwait 0.4\nshow Center\nwait 1.2\nshow ShotScore\n");
+        string output = Host.Run(Host.Level + Host.Hits(7) + "show\nshow Arrow\nwait 0.4\nshow Center\nwait 1.2\nshow ShotScore\nshow Arrow\n");
         Assert.Contains("sound: ArrowHit", output);
         string hud = Host.Block(output, "show");
         Assert.Contains("ShotScore: 7", hud);
@@ -37,6 +38,7 @@ public class JobTests
         Assert.Contains("Center: inactive", Host.Block(output, "show Center"));
         Assert.Contains("sprite: Circle7", Host.Block(output, "show Center"));
         Assert.Contains("ShotScore: inactive", Host.Block(output, "show ShotScore"));
+        Assert.Contains("velocity: (0.00, 0.00, 0.00), kinematic", Host.Block(output, "show Arrow", 2));
         Assert.DoesNotContain("achievement", output);
     }
 

@@ -737,6 +737,12 @@ namespace com.ootii.MotionControllerPacks
             {
                 if (mMotionLayer._AnimatorStateID == STATE_standing_draw_arrow)
                 {
+                    if (mBow == null)
+                    {
+                        Deactivate();
+                        return;
+                    }
+
                     // Ramps from 0 to 1 while the draw state runs from 70% to 90% of its length;
                     // at 0.8 normalized time it gives 0.5, so the string is pulled 3.5 of the full
                     // 7. Nothing happens before 70%, so the arrow is only created once the draw
@@ -1200,7 +1206,7 @@ namespace com.ootii.MotionControllerPacks
                     this.mBow.ReleaseProjectileDelay(mOverdrawPercent);
                 }
             }
-            else if (_FastHorizontalAimAngle != 0f && _FastVerticalAimAngle != 0f)
+            else if (_FastHorizontalAimAngle != 0f || _FastVerticalAimAngle != 0f)
             {
                 Vector3 lProjectilePosition = this.mBow.Projectile.transform.position;
                 // The pitch is taken around the character's right axis and the yaw around its up
