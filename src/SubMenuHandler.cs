@@ -54,11 +54,11 @@ public class SubMenuHandler : MonoBehaviour {
         else if (this.transform.tag == "GameOverMenu")
         {
             AudioManager.Instance.playSFX("LevelFailedSfx");
-            Image temp = DescriptionObject.GetComponent<Image>();
+            Image descriptionImage = DescriptionObject.GetComponent<Image>();
             // gameOverReason indexes the fail sprites, so every reason value needs a matching
             // entry.
-            temp.sprite = LevelFailedDescriptionSprites[Constants.gameOverReason];
-            temp.SetNativeSize();
+            descriptionImage.sprite = LevelFailedDescriptionSprites[Constants.gameOverReason];
+            descriptionImage.SetNativeSize();
             BonusCollectedText.text = "Bonus Collected: " + Constants.Score + "$";
             // The score is banked on failure too, but without the clear bonus.
             PlayerPrefsManager.AddCredit(Constants.Score);

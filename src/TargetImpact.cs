@@ -103,7 +103,7 @@ public class TargetImpact : MonoBehaviour
     }
     void FindScore()
     {
-        SpriteRenderer renderer1 = Center.GetComponent<SpriteRenderer>();
+        SpriteRenderer centerRenderer = Center.GetComponent<SpriteRenderer>();
         int score = 0;
         // Any ring other than 10 breaks the perfect-shot streak.
         if (CollidedCircle != 10.ToString()) {
@@ -113,7 +113,7 @@ public class TargetImpact : MonoBehaviour
         {
             case "10":
                 score = 10;
-                renderer1.sprite = circles[0];
+                centerRenderer.sprite = circles[0];
                 // The centre sprite shows the ring that was hit and then blinks.
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 Constants.totalTargets = Constants.totalTargets + 10;
@@ -124,55 +124,55 @@ public class TargetImpact : MonoBehaviour
                 }
                 break;
             case "9":
-                renderer1.sprite = circles[1];
+                centerRenderer.sprite = circles[1];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 9;
                 Constants.totalTargets = Constants.totalTargets + 9;
                 break;
             case "8":
-                renderer1.sprite = circles[2];
+                centerRenderer.sprite = circles[2];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 8;
                 Constants.totalTargets = Constants.totalTargets + 8;
                 break;
             case "7":
-                renderer1.sprite = circles[3];
+                centerRenderer.sprite = circles[3];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 7;
                 Constants.totalTargets = Constants.totalTargets + 7;
                 break;
             case "6":
-                renderer1.sprite = circles[4];
+                centerRenderer.sprite = circles[4];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 6;
                 Constants.totalTargets = Constants.totalTargets + 6;
                 break;
             case "5":
-                renderer1.sprite = circles[5];
+                centerRenderer.sprite = circles[5];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 5;
                 Constants.totalTargets = Constants.totalTargets + 5;
                 break;
             case "4":
-                renderer1.sprite = circles[6];
+                centerRenderer.sprite = circles[6];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 4;
                 Constants.totalTargets = Constants.totalTargets + 4;
                 break;
             case "3":
-                renderer1.sprite = circles[7];
+                centerRenderer.sprite = circles[7];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 3;
                 Constants.totalTargets = Constants.totalTargets + 3;
                 break;
             case "2":
-                renderer1.sprite = circles[8];
+                centerRenderer.sprite = circles[8];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 2;
                 Constants.totalTargets = Constants.totalTargets + 2;
                 break;
             case "1":
-                renderer1.sprite = circles[9];
+                centerRenderer.sprite = circles[9];
                 InvokeRepeating("CircleBlinker", 0.3f, 0.3f);
                 score = 1;
                 Constants.totalTargets = Constants.totalTargets + 1;

@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public class TimeScaleHandler : MonoBehaviour {
-    float exampleInt = 0.05f;
+    float slowMotionTimeScale = 0.05f;
 	/// <summary>
 	/// Brief slow motion: physics steps are scaled with timeScale so motion stays smooth, e.g. 0.05
 	/// gives 0.001 s steps.
 	/// </summary>
 	public void SlowDownTimeScale () {
-        Time.timeScale = exampleInt;
+        Time.timeScale = slowMotionTimeScale;
         Time.fixedDeltaTime = Time.timeScale * .02f;        
         // Invoke runs in scaled time, so 0.01 s lasts about 0.2 s in real time.
         Invoke("NormalizeTimeScale", 0.01f);
