@@ -88,8 +88,8 @@ public class GameManager : MonoBehaviour
 
         // Both tables are indexed by the zero-based level, so each needs at least as many entries
         // as there are levels or this throws.
-        Constants.requiredTarget = Constants.TargetScorePerLevel[(int) PlayerPrefsManager.CurrentLevel];
-        Constants.bulletsLeft = Constants.bulletsPerLevel[(int) PlayerPrefsManager.CurrentLevel];
+        Constants.requiredTarget = Constants.TargetScorePerLevel[PlayerPrefsManager.CurrentLevel];
+        Constants.bulletsLeft = Constants.bulletsPerLevel[PlayerPrefsManager.CurrentLevel];
 
         AdsManager.Instance.LoadAllAds();
 
@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour
         var loadPosition = new Vector3(0.702481f, 1.52814f, 16.19595f);
         // The resource name joins the mode number and the one-based level with no separator, e.g.
         // mode 1 and CurrentLevel 4 give "Levels/Level15".
-        var level = Resources.Load("Levels/Level" + (int)Constants.CurrentMode + (Constants.CurrentLevel + 1));
+        var level = Resources.Load("Levels/Level" + Constants.CurrentMode + (Constants.CurrentLevel + 1));
         Instantiate(level, loadPosition, new Quaternion(), g.transform);
         if (Constants.levelsCounter == 10)
         {

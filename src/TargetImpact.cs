@@ -106,7 +106,7 @@ public class TargetImpact : MonoBehaviour
         SpriteRenderer centerRenderer = Center.GetComponent<SpriteRenderer>();
         int score = 0;
         // Any ring other than 10 breaks the perfect-shot streak.
-        if (CollidedCircle != 10.ToString()) {
+        if (CollidedCircle != "10") {
             Constants.perfectShotsCounter = 0;
         }
         switch (CollidedCircle)
