@@ -18,11 +18,6 @@ public class GameManager : MonoBehaviour
     private UISprite healthBar;
     public static GameManager Instance;
 
-    public GameManager()
-    {
-    }
-
-
     private void Awake()
     {
         // Set before InitializeLevel so scripts in the spawned level can reach

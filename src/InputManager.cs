@@ -7,10 +7,6 @@ public class InputManager : MonoBehaviour
     /// </summary>
     public static bool fire = false;
 
-    public InputManager()
-    {
-    }
-
     // Update is called once per frame
     private void Update()
     {

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class LevelAnimation : MonoBehaviour
 {
-    public LevelAnimation()
-    {
-    }
     // Use this for initialization
     private void Start()
     {
