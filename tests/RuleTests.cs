@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>The rules and branches the jobs rest on.</summary>
+/// <summary>The rules and branches that play rests on.</summary>
 public class RuleTests
 {
     // Tens needed to clear each of the first levels.

@@ -1,7 +1,7 @@
 using Xunit;
 
-/// <summary>One short run of each job, through the game's own code as the host joins it.</summary>
-public class JobTests
+/// <summary>One short run of each thing the game does, through its own code as the host joins it.</summary>
+public class PlayTests
 {
     [Fact]
     public void StartingALevelFillsTheHud()
